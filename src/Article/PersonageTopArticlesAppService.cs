@@ -1,0 +1,55 @@
+using System;
+using System.Threading.Tasks;
+using Volo.Abp.Application.Dtos;
+using Volo.Abp.Application.Services;
+using Volo.Abp.Domain.Repositories;
+using System.Linq;
+using System.Linq.Expressions;
+using QuaviNia.XTime.Personage.Article.Dtos;
+
+namespace QuaviNia.XTime.Personage.Article
+{
+    /// <summary>
+    /// App service for pinned articles keyed by PersonageTopArticlesKey; lookup, delete and default
+    /// order use only the key's PersonageId.
+    /// </summary>
+    public class PersonageTopArticlesAppService : AbstractKeyCrudAppService<PersonageTopArticles, PersonageTopArticlesDto, PersonageTopArticlesKey, PagedAndSortedResultRequestDto, PersonageTopArticlesCreateDto, PersonageTopArticlesUpdateDto>, IPersonageTopArticlesAppService
+    {
+        private readonly IPersonageTopArticlesRepository _repository;
+
+        /// <summary>
+        /// Get and GetList share the base permission; writes each need their own child permission.
+        /// </summary>
+        protected override string GetPolicyName { get; set; } = "Personage.PersonageTopArticles";
+        protected override string GetListPolicyName { get; set; } = "Personage.PersonageTopArticles";
+        protected override string CreatePolicyName { get; set; } = "Personage.PersonageTopArticles.Create";
+        protected override string UpdatePolicyName { get; set; } = "Personage.PersonageTopArticles.Update";
+        protected override string DeletePolicyName { get; set; } = "Personage.PersonageTopArticles.Delete";
+
+
+        public PersonageTopArticlesAppService(IPersonageTopArticlesRepository repository)
+            : base(repository)
+        {
+            _repository = repository;
+        }
+        protected override async Task DeleteByIdAsync(PersonageTopArticlesKey id)
+        {
+            // Deletes every row whose PersonageId matches, not one record; other key parts are
+            // ignored.
+            await _repository.DeleteAsync(e => e.PersonageId == id.PersonageId);
+        }
+
+        protected override async Task<PersonageTopArticles> GetEntityByIdAsync(PersonageTopArticlesKey id)
+        {
+            // Matches on PersonageId alone, so with several rows for one person an arbitrary first
+            // one is returned; null when none match.
+            return await AsyncExecuter.FirstOrDefaultAsync((await _repository.WithDetailsAsync().ConfigureAwait(false)).Where(e => e.PersonageId == id.PersonageId)).ConfigureAwait(false);
+        }
+
+        protected override IQueryable<PersonageTopArticles> ApplyDefaultSorting(IQueryable<PersonageTopArticles> query)
+        {
+            // Sorts by PersonageId so paging has a stable order when no sorting is requested.
+            return query.OrderBy(e => e.PersonageId);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using QuaviNia.XTime.Personage.Localization;
+using Volo.Abp.Application.Services;
+
+namespace QuaviNia.XTime.Personage.Personage
+{
+    public class PersonagesAppService : PersonageAppService, IPersonagesAppService
+    {
+        private readonly IPersonagesRepository _repository;
+
+        public PersonagesAppService(IPersonagesRepository repository)
+        {
+            _repository = repository;
+        }
+    }
+}
