@@ -33,6 +33,8 @@ namespace QuaviNia.XTime.Personage
             ;
             CreateMap<Person.Specialities, SpecialitiesPageResponseDto>(MemberList.Source)
 ;
+            CreateMap<SpecialitiesCreateDto, Person.Specialities>(MemberList.Source);
+            CreateMap<SpecialitiesUpdateDto, Person.Specialities>(MemberList.Source);
  
         }
     }

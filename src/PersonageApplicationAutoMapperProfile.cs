@@ -39,6 +39,11 @@ namespace QuaviNia.XTime.Personage
             CreateMap<PersonageTopDetails, PersonageTopDetailsDto>();
             CreateMap<PersonageTopDetailsCreateDto, PersonageTopDetails>(MemberList.Source);
             CreateMap<PersonageTopDetailsUpdateDto, PersonageTopDetails>(MemberList.Source);
+            CreateMap<PersonageTopArticles, PersonageTopArticlesDto>();
+            CreateMap<PersonageTopArticlesCreateDto, PersonageTopArticles>(MemberList.Source);
+            CreateMap<PersonageTopArticlesUpdateDto, PersonageTopArticles>(MemberList.Source);
+
+            CreateMap<CMS.Article.Articles, Article.Public.Dtos.PersonageArticlesPageResponseDto>(MemberList.Source);
         }
     }
 }

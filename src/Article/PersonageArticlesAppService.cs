@@ -1,14 +1,6 @@
 using AutoMapper;
 using Volo.Abp.AutoMapper;
-using Volo.Abp.BackgroundJobs;
-using Volo.Abp.Users;
-using QuaviNia.XTime.Common.Services;
 using QuaviNia.XTime.CMS.Manager;
-using QuaviNia.XTime.Personage.Article.Admin.Converter;
-using QuaviNia.XTime.Personage.Article.Admin.Converter.Resolver;
-using QuaviNia.XTime.Personage.Article.Admin;
-using QuaviNia.XTime.Personage.Article.Admin.Dtos;
-using QuaviNia.XTime.Personage.Article.Manager;
 using QuaviNia.XTime.Personage.Exceptions;
 using Microsoft.AspNetCore.Authorization;
 

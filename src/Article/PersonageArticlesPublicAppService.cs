@@ -6,7 +6,6 @@ using AutoMapper;
 using Microsoft.AspNetCore.Authorization;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.AutoMapper;
-using Volo.Abp.Users;
 using QuaviNia.XTime.CMS.Manager;
 using QuaviNia.XTime.Personage.Article.Public;
 using QuaviNia.XTime.Personage.Article.Public.Dtos;

@@ -3,7 +3,6 @@ using Volo.Abp.Application.Services;
 using Volo.Abp.Authorization;
 using Volo.Abp.Domain;
 using QuaviNia.XTime.Personage;
-using QuaviNia.XTime.Extensions;
 using QuaviNia.XTime.Personage.Person.Admin.Dtos;
 using QuaviNia.XTime.Personage.Person;
 

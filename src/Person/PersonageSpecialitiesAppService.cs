@@ -2,7 +2,6 @@ using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Authorization;
 using Volo.Abp.Domain;
-using QuaviNia.XTime.Extensions;
 using QuaviNia.XTime.Personage.Person.Public.Dtos;
 using QuaviNia.XTime.Personage.Person;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
-using QuaviNia.XTime.Extensions;
 using QuaviNia.XTime.Personage.Article.Dtos;
 
 namespace QuaviNia.XTime.Personage.Person;

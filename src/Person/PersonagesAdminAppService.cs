@@ -9,7 +9,6 @@ using Volo.Abp;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Threading;
-using QuaviNia.XTime.Personage.Domain.Shared;
 using QuaviNia.XTime.Personage.Exceptions;
 using QuaviNia.XTime.Personage.Person.Admin;
 using QuaviNia.XTime.Personage.Person.Admin.Dtos;

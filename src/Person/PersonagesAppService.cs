@@ -3,20 +3,14 @@ using AutoMapper.Internal.Mappers;
 using Volo.Abp;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
-using QuaviNia.XTime.CMS.Domain;
-using QuaviNia.XTime.CMS.Infos;
 using QuaviNia.XTime.Personage.Exceptions;
 using Microsoft.Extensions.Logging;
 using Volo.Abp.Authorization;
 using Volo.Abp.Domain;
-using QuaviNia.XTime.Extensions;
 using QuaviNia.XTime.Personage.Person.Dtos;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
-using Volo.Abp.Users;
 using QuaviNia.XTime.Personage.Person;
-using QuaviNia.XTime.Site.Domain;
-using QuaviNia.XTime.Site.Sites;
 using Volo.Abp.Threading;
 
 namespace QuaviNia.XTime.Personage.Person

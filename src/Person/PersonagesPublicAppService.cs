@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Domain;
 using Volo.Abp.Domain.Repositories;
-using QuaviNia.XTime.Extensions;
 using QuaviNia.XTime.Personage.Exceptions;
 using QuaviNia.XTime.Personage.Person.Public.Dtos;
 

@@ -10,26 +10,10 @@ using QuaviNia.XTime.Personage.Person.Admin.Dtos;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.AutoMapper;
 using Microsoft.AspNetCore.Authorization;
-using Volo.Abp.BackgroundJobs;
-using Volo.Abp.Users;
 using Microsoft.Extensions.Configuration;
-using QuaviNia.XTime.Personage.Person.Services;
 using QuaviNia.XTime.Personage.Person.Manager;
-using Volo.Abp.Caching;
 using Microsoft.Extensions.Caching.Distributed;
-using QuaviNia.XTime.Personage.Person.Organization.Admin;
-using QuaviNia.XTime.Personage.Person.Organization.Admin.Dtos;
-using QuaviNia.XTime.Personage.Person.Organization.Manager;
 using QuaviNia.XTime.CMS.Manager;
-using QuaviNia.XTime.Common.Services;
-using QuaviNia.XTime.Personage.Person.Admin.Manager;
-using Aliyun.OSS;
-using QuaviNia.XTime.Personage.Common.Services;
-using QuaviNia.XTime.Personage.Authorization.ClaimIdentity.Services;
-using Org.BouncyCastle.Asn1.X509;
-using QuaviNia.XTime.Personage.Person.Professional.Manager;
-using QuaviNia.XTime.Common;
-using Volo.Abp.Data;
 using QuaviNia.XTime.Site.Site;
 
 namespace QuaviNia.XTime.Personage.Person

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using QuaviNia.XTime.Personage.Person.Admin.Dtos;
 using QuaviNia.XTime.Personage.Person.Manager;
 using System;
+using Volo.Abp;
 
 
 namespace QuaviNia.XTime.Personage.Person
@@ -9,6 +10,7 @@ namespace QuaviNia.XTime.Personage.Person
     /// <summary>
     /// Admin-side creation of specialty entries under a channel.
     /// </summary>
+    [RemoteService(false)]
     public class SpecialitiesAdminService : PersonageAppService, ISpecialitiesAdminAppService
     {
         private readonly ISpecialitiesRepository _specialitiesRepository;

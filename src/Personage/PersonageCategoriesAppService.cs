@@ -2,14 +2,16 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using Volo.Abp;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Repositories;
-using QuaviNia.XTime.Personage.Personage;
-using QuaviNia.XTime.Personage.Personage.Dtos;
+using QuaviNia.XTime.Personage.Person;
+using QuaviNia.XTime.Personage.Person.Dtos;
 
 namespace QuaviNia.XTime.Personage.Personage
 {
+    [RemoteService(false)]
     public class PersonageCategoriesAppService : AbstractKeyCrudAppService<PersonageCategories, PersonageCategoriesDto, PersonageCategoriesKey, PagedAndSortedResultRequestDto, PersonageCategoriesCreateDto, PersonageCategoriesUpdateDto>
         , IPersonageCategoriesAppService
     {

@@ -5,8 +5,8 @@ using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Repositories;
-using QuaviNia.XTime.Personage.Personage;
-using QuaviNia.XTime.Personage.Personage.Dtos;
+using QuaviNia.XTime.Personage.Person;
+using QuaviNia.XTime.Personage.Person.Dtos;
 
 namespace QuaviNia.XTime.Personage.Personage
 {

@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Volo.Abp;
-using QuaviNia.XTime.Personage.Personage.Manager;
-using QuaviNia.XTime.Personage.Personage.Admin;
-using QuaviNia.XTime.Personage.Personage.Admin.Dtos;
-using QuaviNia.XTime.Personage.Personage.Dtos;
+using QuaviNia.XTime.Personage.Person;
+using QuaviNia.XTime.Personage.Person.Manager;
+using QuaviNia.XTime.Personage.Person.Admin;
+using QuaviNia.XTime.Personage.Person.Admin.Dtos;
 
 namespace QuaviNia.XTime.Personage.Personage
 {
+    [RemoteService(false)]
     public class PersonagesAdminAppService : PersonageAppService, IPersonagesAdminAppService
     {
     private readonly IPersonagesRepository _personagesRepository;
@@ -50,7 +51,7 @@ namespace QuaviNia.XTime.Personage.Personage
             model = await _personagesRepository.InsertAsync(model);
 
             var info = await _personageInfosManager.CreateAsync(
-                model.TenantId, model.ChannelId, input.Description
+                model.TenantId, model.Id, input.Description
             );
 
             info = await _personageInfosRepository.InsertAsync(info);

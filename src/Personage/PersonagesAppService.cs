@@ -1,4 +1,5 @@
 using QuaviNia.XTime.Personage.Localization;
+using QuaviNia.XTime.Personage.Person;
 using Volo.Abp.Application.Services;
 
 namespace QuaviNia.XTime.Personage.Personage

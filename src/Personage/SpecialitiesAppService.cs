@@ -3,8 +3,8 @@ using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
 using Volo.Abp.Domain.Repositories;
 using Microsoft.AspNetCore.Authorization;
-using QuaviNia.XTime.Personage.Personage;
-using QuaviNia.XTime.Personage.Personage.Dtos;
+using QuaviNia.XTime.Personage.Person;
+using QuaviNia.XTime.Personage.Person.Admin.Dtos;
 
 namespace QuaviNia.XTime.Personage.Personage
 {
