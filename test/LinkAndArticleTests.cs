@@ -22,13 +22,12 @@ public class LinkAndArticleTests(HostFixture host)
         return await response.Content.ReadFromJsonAsync<JsonElement>();
     }
 
-    // Pinned entries are found and deleted by the key's PersonageId alone, as their services say.
     [Theory]
-    [InlineData("personage-categories", "categoryId", false)]
-    [InlineData("personage-specialities", "specialityId", false)]
-    [InlineData("personage-top-details", "categoryId", true)]
-    [InlineData("personage-top-articles", "articleId", true)]
-    public async Task Link_service_creates_gets_lists_updates_and_deletes_by_key(string service, string otherKey, bool byPersonOnly)
+    [InlineData("personage-categories", "categoryId")]
+    [InlineData("personage-specialities", "specialityId")]
+    [InlineData("personage-top-details", "categoryId")]
+    [InlineData("personage-top-articles", "articleId")]
+    public async Task Link_service_creates_gets_lists_updates_and_deletes_by_key(string service, string otherKey)
     {
         var url = "api/app/" + service;
         Guid personageId = Guid.NewGuid(), first = Guid.NewGuid(), second = Guid.NewGuid(), tenantId = Guid.NewGuid();
@@ -43,7 +42,7 @@ public class LinkAndArticleTests(HostFixture host)
 
         var read = await JsonAsync(await client.GetAsync($"{url}/{personageId}/{second}"));
         Assert.Equal(personageId, read.GetProperty("personageId").GetGuid());
-        Assert.True(byPersonOnly || read.GetProperty(otherKey).GetGuid() == second);
+        Assert.Equal(second, read.GetProperty(otherKey).GetGuid());
 
         var page = await JsonAsync(await client.GetAsync($"{url}?maxResultCount=1"));
         Assert.Equal(1, page.GetProperty("items").GetArrayLength());
@@ -54,7 +53,7 @@ public class LinkAndArticleTests(HostFixture host)
 
         Assert.Equal(HttpStatusCode.NoContent, (await client.DeleteAsync($"{url}/{personageId}/{first}")).StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"{url}/{personageId}/{first}")).StatusCode);
-        Assert.Equal(byPersonOnly ? HttpStatusCode.NotFound : HttpStatusCode.OK, (await client.GetAsync($"{url}/{personageId}/{second}")).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync($"{url}/{personageId}/{second}")).StatusCode);
     }
 
     [Fact]
@@ -147,6 +146,7 @@ public class LinkAndArticleTests(HostFixture host)
                 new PersonageArticles { PersonageId = personageId, ArticleId = poem.Id, Status = true, Audit = true, Top = true, Type = 1, AuditUserId = auditorId },
                 new PersonageArticles { PersonageId = personageId, ArticleId = essay.Id, Type = 2 },
                 new PersonageArticles { PersonageId = Guid.NewGuid(), ArticleId = other.Id, Status = true, Type = 2 },
+                new PersonageArticles { PersonageId = Guid.NewGuid(), ArticleId = other.Id, Type = 2 },
             });
         }
 
@@ -170,5 +170,9 @@ public class LinkAndArticleTests(HostFixture host)
         var secondPage = await PageAsync("pageIndex=2&pageSize=1");
         Assert.Equal(2, secondPage.TotalCount);
         Assert.Single(secondPage.Items);
+
+        // With no person given, an article linked to two people is listed and counted once.
+        var everyone = await client.GetFromJsonAsync<PagedResultDto<PersonageArticlesPageResponseDto>>("api/app/personage-articles-public/page?keyword=Elsewhere");
+        Assert.Equal((1, other.Id), (everyone.TotalCount, Assert.Single(everyone.Items).Id));
     }
 }

@@ -57,8 +57,8 @@ namespace QuaviNia.XTime.Personage.Article
             var articleTagsQuery = await _articleTagsRepository.GetQueryableAsync();
 
             var personageArticlesQuery = await _personageArticlesRepository.GetQueryableAsync();
-            // The inner join keeps only articles with a link row, and an article with several link
-            // rows appears once per link.
+            // The inner join keeps only articles with a link row; an article with several link rows
+            // is joined once per link and made one row again before counting.
             var queryable = from articles in articlesQuery
                             join personageArticles in personageArticlesQuery
                             on articles.Id equals personageArticles.ArticleId
@@ -84,12 +84,11 @@ namespace QuaviNia.XTime.Personage.Article
                 .WhereIf(!string.IsNullOrEmpty(input.Keyword),
                     x => x.articles.Title.Contains(input.Keyword) || x.articles.Intro.Contains(input.Keyword) || x.articles.Content.Contains(input.Keyword));
 
-            // The count runs before paging over the joined rows, so duplicate links add to the
-            // total.
-            long totalCount = queryable.Count();
+            // The count runs before paging, over each matching article once.
+            long totalCount = queryable.Select(s => s.articles).Distinct().Count();
 
-            // Only the article half of each joined row is kept, after paging.
-            var query = queryable.PageBy(requestDto).Select(s => s.articles);
+            // Each article once, in a fixed order, so pages neither overlap nor skip rows.
+            var query = queryable.Select(s => s.articles).Distinct().OrderBy(s => s.Id).PageBy(requestDto);
 
             var items = query.ToList();
 

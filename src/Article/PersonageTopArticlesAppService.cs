@@ -10,8 +10,8 @@ using QuaviNia.XTime.Personage.Article.Dtos;
 namespace QuaviNia.XTime.Personage.Article
 {
     /// <summary>
-    /// App service for pinned articles keyed by PersonageTopArticlesKey; lookup, delete and default
-    /// order use only the key's PersonageId.
+    /// App service for pinned articles keyed by PersonageTopArticlesKey; lookup and delete match the
+    /// whole key, and the default order is by PersonageId.
     /// </summary>
     public class PersonageTopArticlesAppService : AbstractKeyCrudAppService<PersonageTopArticles, PersonageTopArticlesDto, PersonageTopArticlesKey, PagedAndSortedResultRequestDto, PersonageTopArticlesCreateDto, PersonageTopArticlesUpdateDto>, IPersonageTopArticlesAppService
     {
@@ -34,16 +34,13 @@ namespace QuaviNia.XTime.Personage.Article
         }
         protected override async Task DeleteByIdAsync(PersonageTopArticlesKey id)
         {
-            // Deletes every row whose PersonageId matches, not one record; other key parts are
-            // ignored.
-            await _repository.DeleteAsync(e => e.PersonageId == id.PersonageId);
+            await _repository.DeleteAsync(e => e.PersonageId == id.PersonageId && e.ArticleId == id.ArticleId);
         }
 
         protected override async Task<PersonageTopArticles> GetEntityByIdAsync(PersonageTopArticlesKey id)
         {
-            // Matches on PersonageId alone, so with several rows for one person an arbitrary first
-            // one is returned; null when none match.
-            return await AsyncExecuter.FirstOrDefaultAsync((await _repository.WithDetailsAsync().ConfigureAwait(false)).Where(e => e.PersonageId == id.PersonageId)).ConfigureAwait(false);
+            // Null when no row has this key.
+            return await AsyncExecuter.FirstOrDefaultAsync((await _repository.WithDetailsAsync().ConfigureAwait(false)).Where(e => e.PersonageId == id.PersonageId && e.ArticleId == id.ArticleId)).ConfigureAwait(false);
         }
 
         protected override IQueryable<PersonageTopArticles> ApplyDefaultSorting(IQueryable<PersonageTopArticles> query)

@@ -37,20 +37,19 @@ public class PersonageTopDetailsAppService : AbstractKeyCrudAppService<
     }
 
     /// <summary>
-    /// Deletes every pinned entry for the person, since the key is matched only on PersonageId.
+    /// Deletes the pinned entry with this key.
     /// </summary>
     protected override async Task DeleteByIdAsync(PersonageTopDetailsKey id)
     {
-        await _repository.DeleteAsync(e => e.PersonageId == id.PersonageId );
+        await _repository.DeleteAsync(e => e.PersonageId == id.PersonageId && e.CategoryId == id.CategoryId);
     }
 
     /// <summary>
-    /// Loads with details and picks the first row for the person, so other parts of the key do not
-    /// narrow the match.
+    /// Loads with details and picks the row with this key.
     /// </summary>
     protected override async Task<PersonageTopDetails> GetEntityByIdAsync(PersonageTopDetailsKey id)
     {
-        var query = (await _repository.WithDetailsAsync()).Where(e => e.PersonageId == id.PersonageId );
+        var query = (await _repository.WithDetailsAsync()).Where(e => e.PersonageId == id.PersonageId && e.CategoryId == id.CategoryId);
 
         return await AsyncExecuter.FirstOrDefaultAsync(query);
     }

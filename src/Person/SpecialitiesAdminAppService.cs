@@ -114,9 +114,8 @@ namespace QuaviNia.XTime.Personage.Person
             // page.
             long totalCount = queryable.Count();
 
-            // No ordering is applied before paging, so the order of rows between pages rests on
-            // the database.
-            var query = queryable.PageBy(requestDto);
+            // Ordered by Sort, then Id, so pages neither overlap nor skip rows.
+            var query = queryable.OrderByDescending(x => x.Sort).ThenBy(x => x.Id).PageBy(requestDto);
 
             var items = query.ToList();
 
