@@ -61,7 +61,7 @@ namespace QuaviNia.XTime.Personage.Person
         /// <returns></returns>
         public async Task<PersonagesCreateResponseDto> CreateAsync(PersonagesCreateDto input)
         {
-            var s = await _personagesManager.CreateAsync(
+            var model = await _personagesManager.CreateAsync(
                 channelId: input.ChannelId,
                 code: input.Code,
                 title: input.Title,
@@ -86,12 +86,10 @@ namespace QuaviNia.XTime.Personage.Person
                 status: input.Status
 
                 ).ConfigureAwait(false);
-            var model = s;
 
             // The inserted entity replaces the manager's instance so that its Id and TenantId are
             // used as the owner of the details, category and speciality rows below.
-            var a = await _personagesRepository.InsertAsync(model).ConfigureAwait(false);
-            model = a;
+            model = await _personagesRepository.InsertAsync(model).ConfigureAwait(false);
 
             // The details row is looked up before creating so that an existing row for this id is
             // kept rather than duplicated; on a fresh insert it is normally absent, and only then
@@ -151,8 +149,7 @@ namespace QuaviNia.XTime.Personage.Person
             _log.LogInformation($"PersonagesAdminAppService-UpdateAsync,id:{id}");
             // Profiles are looked up by id within the repository's default filters; when none
             // matches, the update stops before any related rows are touched.
-            var s = await _personagesRepository.FirstOrDefaultAsync(x => x.Id == id).ConfigureAwait(false);
-            var model = s;
+            var model = await _personagesRepository.FirstOrDefaultAsync(x => x.Id == id).ConfigureAwait(false);
             if (model == null)
             {
                 _log.LogInformation("PersonagesAdminAppService-UpdateAsync,model == null");
@@ -161,7 +158,7 @@ namespace QuaviNia.XTime.Personage.Person
 
             // The manager receives the tracked entity and returns the instance used from here on;
             // ChannelId is not passed, so the channel set at creation stays unchanged.
-            var a = await _personagesManager.UpdateAsync(
+            model = await _personagesManager.UpdateAsync(
                 model: model,
                 code: input.Code,
                 title: input.Title,
@@ -186,9 +183,6 @@ namespace QuaviNia.XTime.Personage.Person
                 status: input.Status
 
                 ).ConfigureAwait(false);
-
-
-            model = a;
 
             // Unlike create, an existing details row has its description overwritten, and a
             // missing one is created, so every updated profile ends with exactly one description
@@ -390,10 +384,10 @@ namespace QuaviNia.XTime.Personage.Person
                 dto.CategoryIds = personageCategories.Select(x => x.CategoryId).ToList();
             }
 
-            var persongageSpecialities = await (_personageSpecialitiesRepository.GetListAsync(x => x.PersonageId == id)).ConfigureAwait(false);
-            if (persongageSpecialities.Any())
+            var personageSpecialities = await (_personageSpecialitiesRepository.GetListAsync(x => x.PersonageId == id)).ConfigureAwait(false);
+            if (personageSpecialities.Any())
             {
-                dto.SpecialityIds = persongageSpecialities.Select(x => x.SpecialityId).ToList();
+                dto.SpecialityIds = personageSpecialities.Select(x => x.SpecialityId).ToList();
             }
             return dto;
         }

@@ -57,9 +57,9 @@ public class PersonagesPublicAppService : QuaviNia.XTime.Personage.PersonageAppS
         {
             // Inner join keeps only people linked to the category; a person linked twice to it
             // would appear twice.
-            var PersonageCategories = await _personageCategoriesRepository.GetQueryableAsync();
+            var personageCategories = await _personageCategoriesRepository.GetQueryableAsync();
             queryable = (from personage in queryable
-                         join personageCategory in PersonageCategories
+                         join personageCategory in personageCategories
                          on personage.Id equals personageCategory.PersonageId
                          where personageCategory.CategoryId == input.CategoryId
                          select personage);
